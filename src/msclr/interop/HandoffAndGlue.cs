@@ -40,6 +40,7 @@ namespace msclr.interop
         private unsafe void ReleasePointer()
         {
             Module1.ala((void*)_ptr);
+            _ptr = null;
         }
 
         [HandleProcessCorruptedStateExceptions]
