@@ -210,24 +210,23 @@ internal partial class Module1 {
         *(long*)a = 0L;
     }
     internal static unsafe IPowerShell* CreatePowerShell([MarshalAs(UnmanagedType.U1)] bool A_0) {
-        bool flag2;
         // The 16-byte block is freed here only if yz throws; once yz returns, ownership passes to
         // the returned object. A null allocation yields null without calling yz.
         PowerShellImpl* ptr = (PowerShellImpl*)@new(16UL);
-        flag2 = false;
+        bool constructed = false;
         PowerShellImpl* result;
         try {
             if (ptr != null) {
                 result = yz(ptr);
-                flag2 = true;
+                constructed = true;
             }
             else {
                 result = null;
-                flag2 = true;
+                constructed = true;
             }
         }
         finally {
-            if (!flag2) {
+            if (!constructed) {
                 delete(ptr, 16UL);
             }
         }
@@ -238,8 +237,7 @@ internal partial class Module1 {
         return 15;
     }
     internal static unsafe string ToSystemString(char* p_String) {
-        string str = new string(p_String);
-        return str;
+        return new string(p_String);
     }
     internal static unsafe void ReleaseCharBuffer(msclr.interop.details.bj* a) {
         DeleteArray((void*)*(long*)a);
@@ -249,8 +247,7 @@ internal partial class Module1 {
     internal static unsafe ulong GetWideStringMaxSize(std.k* a) {
         // One less than the narrow limit, leaving room for the terminator within the
         // 2-byte-per-char allocation bound.
-        ulong result = 9223372036854775806uL;
-        return result;
+        return 9223372036854775806uL;
     }
     internal static unsafe char* AllocateWideChars(std.s* a, ulong _Count) {
         // Counts above 2^63 - 1 call wl before the byte size is computed, since _Count * 2 would
@@ -286,23 +283,15 @@ internal partial class Module1 {
         if (pSObject == null) {
             return false;
         }
-        int result;
         // The lookup is by name through the object's property table; a missing name gives null,
         // not an exception.
-        if (pSObject.Properties[ToSystemString(p_Name)] == null) {
-            result = 0;
-        }
-        else {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return pSObject.Properties[ToSystemString(p_Name)] != null;
     }
     internal static unsafe void DestroyNarrowStringStorage(std.n* a) {}
     internal static unsafe void DestroyNarrowStringBuffer(std.p._Bxty* a) {}
     internal static unsafe void DestroyVariantStorage(boost.bn* a) {}
     internal static unsafe ulong GetNarrowStringMaxSize(std.j* a) {
-        ulong result = 9223372036854775807uL;
-        return result;
+        return 9223372036854775807uL;
     }
     /// <summary>
     /// Narrow chars are one byte each, so the count is the byte size; requests of 4096 bytes or
@@ -594,8 +583,7 @@ internal partial class Module1 {
         afo((std.di*)a);
     }
     internal static unsafe ulong GetVectorMaxSize(std.cs* a) {
-        ulong result = 461168601842738790uL;
-        return result;
+        return 461168601842738790uL;
     }
     internal static unsafe std.dc* AllocateVectorElements(std.df* a, ulong _Count) {
         // 40 bytes per element; the cap keeps _Count * 40 inside 64 bits, e.g. 461168601842738790
@@ -903,16 +891,13 @@ internal partial class Module1 {
         // Arrays are matched by type name, so only one-dimensional string, bool and byte arrays
         // are recognized; other arrays drop through to the scalar checks and end as eUnknown.
         if (p_Obj.GetType().IsArray) {
-            string p_Obj2 = "String[]";
-            if (p_Obj.GetType().Name == p_Obj2) {
+            if (p_Obj.GetType().Name == "String[]") {
                 return BasePSPropertyReader.DataType.eStringArr;
             }
-            p_Obj2 = "Boolean[]";
-            if (p_Obj.GetType().Name == p_Obj2) {
+            if (p_Obj.GetType().Name == "Boolean[]") {
                 return BasePSPropertyReader.DataType.eBoolArr;
             }
-            p_Obj2 = "Byte[]";
-            if (p_Obj.GetType().Name == p_Obj2) {
+            if (p_Obj.GetType().Name == "Byte[]") {
                 return BasePSPropertyReader.DataType.eByteArr;
             }
         }
@@ -938,8 +923,7 @@ internal partial class Module1 {
         }
         // Matched by type name alone, and the cast assumes such a type derives from
         // CollectionBase; a name match without that base type throws.
-        string p_Obj3 = "ADPropertyValueCollection";
-        if (p_Obj.GetType().Name == p_Obj3) {
+        if (p_Obj.GetType().Name == "ADPropertyValueCollection") {
             CollectionBase collectionBase = (CollectionBase)p_Obj;
             if (null != collectionBase) {
                 IEnumerator enumerator = collectionBase.GetEnumerator();
@@ -980,8 +964,7 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool __scrt_is_safe_for_managed_code() {
         // Reasons 0 and 1 are treated as unsafe for managed code; every other value returns true.
-        uint num = __scrt_native_dllmain_reason;
-        switch (num) {
+        switch (__scrt_native_dllmain_reason) {
             case 0u:
             case 1u:
                 return false;
@@ -998,16 +981,9 @@ internal partial class Module1 {
     [SecuritySafeCritical]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeInitializationNeeded() {
-        int result;
         // Native initialization is needed when either check passes and its flag is still clear;
         // the second branch also requires that native startup has not begun.
-        if ((!ajf() || tu) && (!ajg() || ua || __scrt_current_native_startup_state != __scrt_native_startup_state.uninitialized)) {
-            result = 0;
-        }
-        else {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return (ajf() && !tu) || (ajg() && !ua && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDefaultDomainInitialized() {
@@ -1182,8 +1158,7 @@ internal partial class Module1 {
         if (StateHandle != null) {
             // The stored pointer is read as a GCHandle and the handle value itself is returned,
             // boxed, not its target.
-            ValueType result = (ValueType)GCHandle.FromIntPtr((IntPtr)StateHandle);
-            return result;
+            return GCHandle.FromIntPtr((IntPtr)StateHandle);
         }
         return null;
     }
@@ -1199,14 +1174,7 @@ internal partial class Module1 {
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasStateValue() {
-        int result;
-        if (akn() == null) {
-            result = 0;
-        }
-        else {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return akn() != null;
     }
     [SecurityCritical]
     [DebuggerStepThrough]
@@ -1278,16 +1246,14 @@ internal partial class Module1 {
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static unsafe int _initatexit_m() {
-        bool flag = true;
         int result = 0;
         // The exit list is set up only when the shared state object exists after taking a
         // reference; otherwise 0 is returned.
-        if (EnsureStateInitialized() == flag) {
+        if (EnsureStateInitialized()) {
             // 256 bytes hold 32 eight-byte function pointers, matching the list size of 32 set
             // below; the begin and end pointers are stored encoded and start equal, meaning an
             // empty list.
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            um = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            um = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             uq = um;
             un = 32uL;
             result = 1;
@@ -1297,12 +1263,10 @@ internal partial class Module1 {
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static unsafe int _initatexit_app_domain() {
-        bool flag = true;
         // Unlike _initatexit_m, this returns 1 even when the state object could not be made and no
         // list was allocated.
-        if (EnsureStateInitialized() == flag) {
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+        if (EnsureStateInitialized()) {
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
@@ -1310,8 +1274,7 @@ internal partial class Module1 {
     }
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle() {
-        ModuleHandle result = typeof(d.ThisModule).Module.ModuleHandle;
-        return result;
+        return typeof(d.ThisModule).Module.ModuleHandle;
     }
     [DebuggerStepThrough]
     [SecurityCritical]

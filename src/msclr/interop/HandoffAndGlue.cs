@@ -39,7 +39,7 @@ namespace msclr.interop
 
         private unsafe void ReleasePointer()
         {
-            Module1.ala((void*)_ptr);
+            Module1.ala(_ptr);
             _ptr = null;
         }
 
