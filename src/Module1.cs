@@ -252,7 +252,7 @@ internal partial class Module1 {
     internal static unsafe char* AllocateWideChars(std.s* a, ulong _Count) {
         // Counts above 2^63 - 1 call wl before the byte size is computed, since _Count * 2 would
         // wrap past 64 bits.
-        if (_Count > 9223372036854775807uL) {
+        if (_Count > long.MaxValue) {
             wl();
         }
         // Each wide char is 2 bytes; e.g. 3000 chars make 6000 bytes and take the xa path, 100
@@ -291,7 +291,7 @@ internal partial class Module1 {
     internal static unsafe void DestroyNarrowStringBuffer(std.p._Bxty* a) {}
     internal static unsafe void DestroyVariantStorage(boost.bn* a) {}
     internal static unsafe ulong GetNarrowStringMaxSize(std.j* a) {
-        return 9223372036854775807uL;
+        return long.MaxValue;
     }
     /// <summary>
     /// Narrow chars are one byte each, so the count is the byte size; requests of 4096 bytes or
