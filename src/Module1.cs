@@ -1044,16 +1044,16 @@ internal partial class Module1 {
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [PrePrepareMethod]
-    internal static void OnAppDomainUnload(object A_0, EventArgs A_1) {
+    internal static void OnAppDomainUnload(object sender, EventArgs e) {
         // ShutdownStarted is swapped to 1 atomically, so the exit callbacks run at most once per
         // domain even if unload is raised more than once; nothing runs while ActiveDomainCount is
         // zero.
         if (ActiveDomainCount != 0 && Interlocked.Exchange(ref ShutdownStarted, 1) == 0) {
             // The decrement result is captured before the callbacks run, so the final teardown
             // (aka) happens only for the caller that dropped tv to zero.
-            bool flag = Interlocked.Decrement(ref tv) == 0;
+            bool lastReference = Interlocked.Decrement(ref tv) == 0;
             RunAppExitCallback();
-            if (flag) {
+            if (lastReference) {
                 aka();
             }
         }
@@ -1065,9 +1065,9 @@ internal partial class Module1 {
         // Any exception thrown while undoing the reference is wrapped together with the original
         // load failure, so neither is lost.
         try {
-            bool flag = Interlocked.Decrement(ref tv) == 0;
+            bool lastReference = Interlocked.Decrement(ref tv) == 0;
             RunAppExitCallback();
-            if (flag) {
+            if (lastReference) {
                 aka();
             }
         }
@@ -1091,7 +1091,7 @@ internal partial class Module1 {
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal static unsafe void InitializeLanguageSupport(d.LanguageSupport* a) {
-        bool flag = false;
+        bool referenceTaken = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try {
             // Each initialization stage stores its own failure text in the same handle before
@@ -1099,20 +1099,20 @@ internal partial class Module1 {
             SetErrorMessageTarget((Blob8Fourteen*)a, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The increment is placed in a finally block of a constrained region so a thread abort
-            // cannot land between the increment and setting flag; flag then tells the catch blocks
-            // whether a reference must be released.
+            // cannot land between the increment and setting referenceTaken, which then tells the
+            // catch blocks whether a reference must be released.
             try {
             }
             finally {
                 Interlocked.Increment(ref tv);
-                flag = true;
+                referenceTaken = true;
             }
             ajx(a);
         }
         catch (Exception innerException) {
             // A reference is given back only when the increment above actually happened, so tv
             // stays balanced on failure.
-            if (flag) {
+            if (referenceTaken) {
                 ReleaseDomainReference(a, innerException);
             }
             // The message reported is whichever stage text was last stored in the handle, so it
@@ -1120,7 +1120,7 @@ internal partial class Module1 {
             ThrowModuleLoadExceptionWithInner(GetErrorMessageFromHandle((Blob8Fourteen*)a), innerException);
         }
         catch {
-            if (flag) {
+            if (referenceTaken) {
                 ReleaseDomainReference(a, null);
             }
             ThrowModuleLoadExceptionWithInner(GetErrorMessageFromHandle((Blob8Fourteen*)a), null);
